@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Stored by position, so reordering changes saved settings.
+/// </summary>
+public enum Ferr2D_LoopMode
+{
+	Stop,
+	Loop,
+	Next
+};
