@@ -12,7 +12,7 @@ public class EndLevelHadle : MonoBehaviour {
 	void Update () {
 	
 	}
-	void OnEnterCollision2D(Collision2D obj){
+	void OnCollisionEnter2D(Collision2D obj){
 		if(obj.gameObject.name == "tractor") {
 			// Making the body kinematic stops physics from moving the object named tractor.
 			obj.gameObject.GetComponent<Rigidbody2D>().isKinematic = true;

@@ -1,0 +1,7 @@
+namespace LibTessDotNet
+{
+    public struct Vec3
+    {
+        public float X, Y, Z;
+    }
+}
