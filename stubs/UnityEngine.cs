@@ -113,7 +113,7 @@ namespace UnityEngine {
 	/// builds by number.
 	/// </summary>
 	public static class PlayerLoop {
-		public const float step = 1 / 60f;
+		const float step = 1 / 60f;
 		public static readonly Dictionary<int, Action> scenes = new Dictionary<int, Action>();
 		public static bool quit;
 		internal static List<Tuple<MonoBehaviour, IEnumerator>> routines = new List<Tuple<MonoBehaviour, IEnumerator>>();
