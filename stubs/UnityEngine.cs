@@ -49,20 +49,19 @@ namespace UnityEngine {
 		internal static List<GameObject> all = new List<GameObject>();
 		internal List<Component> components = new List<Component>();
 		public Transform transform;
-		public bool activeSelf { get; private set; }
+		bool active = true;
 
 		public GameObject(string name) {
 			this.name = name;
-			activeSelf = true;
 			transform = AddComponent<Transform>();
 			all.Add(this);
 		}
 
-		public bool activeInHierarchy { get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+		public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
 		public static GameObject Find(string name) { return all.Find(o => o.name == name && o.activeInHierarchy); }
 
-		public void SetActive(bool value) { activeSelf = value; }
+		public void SetActive(bool value) { active = value; }
 
 		public Component AddComponent(Type type) {
 			Component c = (Component)Activator.CreateInstance(type);
