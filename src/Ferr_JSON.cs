@@ -78,7 +78,7 @@ public static class Ferr_JSON {
 			} else if (o is bool) {
 				jv[fields[i].Name] = (bool)o;
 			} else {
-				jv[fields[i].Name] = o.ToString();
+				jv[fields[i].Name] = o == null ? null : o.ToString();
 			}
 		}
 		

@@ -45,8 +45,8 @@ public class Godown : MonoBehaviour {
 				
 				PlayerPrefs.SetInt("score"+LevelSelection.levelSelected,items);
 				int tscores=PlayerPrefs.GetInt("tscores",0);
-				// Adds the whole new best, not the gain: 300 then 500 adds 500.
-				tscores+=items;
+				// Adds the gain over the previous best: 300 then 500 adds 200.
+				tscores+=items-scores;
 				PlayerPrefs.SetInt("tscores",tscores);
 		
 		

@@ -172,8 +172,8 @@ public class LevelController : MonoBehaviour {
 		}
 		else
 		{
-			playClickSound();
 			PlayerPrefs.SetString("sounds","true");
+			playClickSound();
 			soundBtn.image.sprite=soundONSprite;
 			isSoundON=true;
 		}

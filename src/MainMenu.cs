@@ -65,10 +65,10 @@ public class MainMenu : MonoBehaviour {
         }
 
         else {
-            // The click plays before the flag changes, so it is heard only when the sound is on.
-            playClickSound();
+            // The click plays after the flag changes, so turning sound on is heard.
             soundBtn.image.sprite = soundONSprite;
             PlayerPrefs.SetString("sounds", "true");
+            playClickSound();
         }
     }
 

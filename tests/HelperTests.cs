@@ -11,6 +11,7 @@ public class HelperTests {
 		public int level = 3;
 		public string name = "farm";
 		public bool sound = false;
+		public string note = null;
 	}
 
 	[Fact]
@@ -40,7 +41,7 @@ public class HelperTests {
 
 	[Fact]
 	public void JsonMakeShallowWritesPublicFields() {
-		Assert.Equal("{\"speed\":1.5,\"level\":3,\"name\":\"farm\",\"sound\":false}", Ferr_JSON.MakeShallow(new Settings()).ToString());
+		Assert.Equal("{\"speed\":1.5,\"level\":3,\"name\":\"farm\",\"sound\":false,\"note\":null}", Ferr_JSON.MakeShallow(new Settings()).ToString());
 	}
 
 	[Fact]
