@@ -17,11 +17,10 @@ public class Ferr_JSONValue {
 		}
 		set {
 			// A null value is kept as a member without a value, which writes as null.
-			Ferr_JSONValue val = value == null ? null : new Ferr_JSONValue();
-			if(val != null) {
-				val.type = value is string ? Ferr_JSONType.String : value is bool ? Ferr_JSONType.Bool : Ferr_JSONType.Number;
-				val.data = value;
-			}
+			Ferr_JSONValue val = value == null ? null : new Ferr_JSONValue {
+				type = value is string ? Ferr_JSONType.String : value is bool ? Ferr_JSONType.Bool : Ferr_JSONType.Number,
+				data = value
+			};
 			if(type != Ferr_JSONType.Object || data == null) {
 				type = Ferr_JSONType.Object;
 				data = new List<Ferr_JSONObject>();
