@@ -142,9 +142,9 @@ public class CarSelection : MonoBehaviour {
 
 
 	}
-	private void checkCar(int level){
+	private void checkCar(int car){
 		// Strictly greater: with exactly 800 total, tractor 2 stays locked.
-		if(totalScores > carScores[level])
+		if(totalScores > carScores[car])
 		{
 			panel.gameObject.SetActive(false);
 			unlockCar=true;
