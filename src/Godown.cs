@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Godown : MonoBehaviour {
 
-	private bool collided=true;
+	private bool collideOnce=true;
 
 	// Use this for initialization
 	void Start () {
@@ -14,14 +14,14 @@ public class Godown : MonoBehaviour {
 	
 	}
 	void OnTriggerEnter2D(Collider2D obj){
-		if(obj.gameObject.name == "tractor" && collided) {
+		if(obj.gameObject.name == "tractor" && collideOnce) {
 			countItems();
 			LevelController.isLevelComplete=true;
 			AdManager.showUnityAd();
 
 
 			// Stops scoring from running again on later entries.
-			collided=false;
+			collideOnce=false;
 		}
 	}
 
