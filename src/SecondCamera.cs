@@ -3,7 +3,7 @@ using UnityEngine;
 public class SecondCamera : MonoBehaviour {
 
     private float pos;
-    private float n;
+    private float alpha;
 
 	// Use this for initialization
 	void Start () {
@@ -12,7 +12,7 @@ public class SecondCamera : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // Runs every frame for as long as "items" exists; alpha n passes 1 after 100 frames and
+        // Runs every frame for as long as "items" exists; alpha passes 1 after 100 frames and
         // keeps rising, and the scale grows without bound.
         if (GameObject.Find("items"))
         {
@@ -21,9 +21,9 @@ public class SecondCamera : MonoBehaviour {
             GameObject.Find("items").transform.Translate(0.05f, 0, 0);
 
 
-            n += 0.01f;
+            alpha += 0.01f;
 
-            GameObject.Find("menu_about_btn").GetComponent<SpriteRenderer>().color = new Color(1,1,1,n);
+            GameObject.Find("menu_about_btn").GetComponent<SpriteRenderer>().color = new Color(1,1,1,alpha);
             GameObject.Find("menu_about_btn").transform.localScale = new Vector2(GameObject.Find("menu_about_btn").transform.localScale.x + 0.01f, GameObject.Find("menu_about_btn").transform.localScale.y + 0.01f);
         }
 	
