@@ -25,9 +25,7 @@ public class TractorTopCollider : MonoBehaviour {
 
             // Turning off the hinge leaves the linked body free, and the static reducePower flag
             // then stays set for the rest of the run.
-            HingeJoint2D breakLink1 = GameObject.Find("chain_link").GetComponent<HingeJoint2D>();
-
-            breakLink1.enabled = false;
+            GameObject.Find("chain_link").GetComponent<HingeJoint2D>().enabled = false;
 
             reducePower = true;
 
